@@ -60,20 +60,20 @@ namespace Plugins.CharacterNameGenerator
 
         public static string GetRandomFirstName(GenderType genderType, string countryIso)
         {
-            return TryGetRandomNameType(NameType.FirstName, genderType, countryIso);
+            return LoadAndGetRandomName(NameType.FirstName, genderType, countryIso);
         }
         
         public static string GetRandomSurname(GenderType genderType, string countryIso)
         {
-            return TryGetRandomNameType(NameType.Surname, genderType, countryIso);
+            return LoadAndGetRandomName(NameType.Surname, genderType, countryIso);
         }
 
         public static string GetRandomDogName()
         {
-            return TryGetRandomNameType(NameType.FirstName, GenderType.Male, "dogs");
+            return LoadAndGetRandomName(NameType.FirstName, GenderType.Male, "dogs");
         }
 
-        private static string TryGetRandomNameType(NameType nameType, GenderType genderType, string countryIso)
+        private static string LoadAndGetRandomName(NameType nameType, GenderType genderType, string countryIso)
         {
             if (!IsContainsNamesCountry(countryIso))
             {
@@ -90,10 +90,10 @@ namespace Plugins.CharacterNameGenerator
                 }
             }
 
-            return GetRandomNameType(nameType, genderType, countryIso);
+            return GetRandomName(nameType, genderType, countryIso);
         }
 
-        private static string GetRandomNameType(NameType nameType, GenderType genderType, string countryIso)
+        private static string GetRandomName(NameType nameType, GenderType genderType, string countryIso)
         {
             var countryNames = Names[countryIso];
 
